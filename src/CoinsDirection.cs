@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CoinsDirection
+{
+	Both,
+	Dealer,
+	Player
+}
