@@ -21,7 +21,7 @@ public class Host
 	{
 		int server = Array.IndexOf(args, "--server");
 		string url = server >= 0 ? args[server + 1] : "http://127.0.0.1:8090/";
-		string scene = args.Where((a, i) => !a.StartsWith("--") && i != server + 1).FirstOrDefault() ?? "Menu";
+		string scene = args.Where((a, i) => !a.StartsWith("--") && (server < 0 || i != server + 1)).FirstOrDefault() ?? "Menu";
 		Host host = new Host(scene, url);
 		string line;
 		while ((line = Console.ReadLine()) != null && host.Run(line))
