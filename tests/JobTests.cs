@@ -266,17 +266,17 @@ public class JobTests
 			Play.NewGame();
 			CardDeckController deck = Play.Game.cardDeckController;
 			Assert.True(deck.winningMode);
-			int aces = 0;
+			int steered = 0;
 			for (int i = 0; i < 300; i++)
 			{
 				deck.cardDeck.deck.Clear();
 				Play.Stack(2, 1);
 				deck.dealPlayer();
 				if (deck.cardDeck.deck[0].cardValue == Card.CardValue.Two)
-					aces++;
+					steered++;
 				deck.playerCardsController.cards.Clear();
 			}
-			Assert.InRange(aces, 75, 165);
+			Assert.InRange(steered, 75, 165);
 		}
 		finally
 		{

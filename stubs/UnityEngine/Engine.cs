@@ -140,7 +140,7 @@ namespace UnityEngine
 		/// Starts every active, enabled behaviour not started yet, again while starting one
 		/// activates others.
 		/// </summary>
-		public static void StartPending()
+		static void StartPending()
 		{
 			bool any = true;
 			while (any)
