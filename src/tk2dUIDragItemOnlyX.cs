@@ -8,7 +8,7 @@ public class tk2dUIDragItemOnlyX : MonoBehaviour {
 	
 	public bool isDraggable;
 	public GameController gameController;
-	public float splitDistance = 50;
+	float splitDistance = 50;
 	
 	tk2dUIItem uiItem;
 	bool isDragging;
