@@ -130,9 +130,7 @@ public class iTween
 		switch (tween.kind)
 		{
 		case "move":
-			tween.from = transform.position;
-			tween.changes = tween.ContainsKey("position");
-			tween.to = tween.changes ? (Vector3)tween["position"] : tween.from;
+			EndValue(tween, transform.position, "position");
 			break;
 		case "moveby":
 			tween.changes = true;
@@ -140,14 +138,10 @@ public class iTween
 				: new Vector3(Number(tween, "x", 0), Number(tween, "y", 0), Number(tween, "z", 0));
 			break;
 		case "scale":
-			tween.from = transform.localScale;
-			tween.changes = tween.ContainsKey("scale");
-			tween.to = tween.changes ? (Vector3)tween["scale"] : tween.from;
+			EndValue(tween, transform.localScale, "scale");
 			break;
 		case "rotate":
-			tween.from = transform.rotation.eulerAngles;
-			tween.changes = tween.ContainsKey("rotation");
-			tween.to = tween.changes ? (Vector3)tween["rotation"] : tween.from;
+			EndValue(tween, transform.rotation.eulerAngles, "rotation");
 			break;
 		case "rotateby":
 			tween.from = transform.rotation.eulerAngles;
@@ -160,6 +154,13 @@ public class iTween
 			tween.to = new Vector3(Number(tween, "to", 0), 0, 0);
 			break;
 		}
+	}
+
+	static void EndValue(Tween tween, Vector3 start, string key)
+	{
+		tween.from = start;
+		tween.changes = tween.ContainsKey(key);
+		tween.to = tween.changes ? (Vector3)tween[key] : start;
 	}
 
 	/// <summary>
