@@ -65,17 +65,25 @@ public class CardDeck
 	}
 	
 	/// <summary>
-	/// Takes a card that takes the score over 21 if the deck has one, else the lowest card.
+	/// Takes a card that takes the score over 21 if the deck has one, else the card that adds least
+	/// to the total, an ace counting 11 where that fits, else 1.
 	/// </summary>
 	public Card nextLosingCard(int score)
 	{
 		Card lowest = deck[0];
+		int lowestAdded = 22;
 		foreach(Card card in deck)
 		{
-			if(score + Mathf.Min((int)card.cardValue, 10) > 21)
+			int value = Mathf.Min((int)card.cardValue, 10);
+			if(score + value > 21)
 				return takeCard(card);
-			if(card.cardValue < lowest.cardValue)
+			if(value == 1 && score + 11 <= 21)
+				value = 11;
+			if(value < lowestAdded)
+			{
 				lowest = card;
+				lowestAdded = value;
+			}
 		}
 		return takeCard(lowest);
 	}

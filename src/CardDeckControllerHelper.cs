@@ -16,7 +16,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 	/// <summary>
 	/// Check order matters. Score 0 means no hand. A bust loses even if the dealer also busts.
 	/// Equal scores draw before 21 counts as Blackjack. A higher dealer score loses only when the
-	/// dealer is above 17; otherwise the result is the enum's zero value.
+	/// dealer is on 17 or above; otherwise the result is the enum's zero value.
 	/// </summary>
 	public static HandResult resultForHand(CardsController cardsController, CardsController dealerCardsController) {
 		HandResult result;
@@ -29,7 +29,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 		else if(score == dealerScore) result = HandResult.Draw;
 		else if(score == 21) result = HandResult.Blackjack;
 		else if (dealerScore > 21) result = HandResult.Won;
-		else if(score < dealerScore && dealerScore > 17) result = HandResult.Lost;
+		else if(score < dealerScore && dealerScore >= 17) result = HandResult.Lost;
 		else if(score > dealerScore) result = HandResult.Won;
 		else {
 			result = 0;

@@ -105,13 +105,13 @@ public class GameController : MonoBehaviour
 			if(cardDeckController.splitCardsController.splitEnabled())
 			{
 				// With a split, losing both hands ends the round. A single lost hand is marked and
-				// play continues on the other hand.
+				// play continues on the other hand; a top hand already discarded is not lost again.
 				if(CardDeckControllerHelper.resultForHand(cardDeckController.splitCardsController, dealerCardsController) == HandResult.Lost
 					&& CardDeckControllerHelper.resultForHand(playerCardsController, dealerCardsController) == HandResult.Lost)
 				{
 					doFinishingRoutine();
 				}				
-				else if(CardDeckControllerHelper.resultForHand(playerCardsController, dealerCardsController) == HandResult.Lost)
+				else if(playerCardsController.cards.Count > 0 && CardDeckControllerHelper.resultForHand(playerCardsController, dealerCardsController) == HandResult.Lost)
 				{
 					cardDeckController.topHandLost();
 				}

@@ -124,7 +124,7 @@ public class HintsController : MonoBehaviour
 	
 	public void enableHints()
 	{
-		hintsEnabled = true;
+		hintsEnabled = hintsCoinController.hintsEnabled = true;
 		// Resumes only what was showing when hints were turned off.
 		if(enabled2)
 			showHitStandDoubleRoutine();
@@ -135,7 +135,7 @@ public class HintsController : MonoBehaviour
 
 	public void disableHints()
 	{
-		hintsEnabled = false;
+		hintsEnabled = hintsCoinController.hintsEnabled = false;
 		StopAnimating();
 		hintsCoinController.StopAnimating();
 	}

@@ -195,9 +195,13 @@ public class JobTests
 		Play.Run("click PauseButton", "click HintsToggle", "click Resume", "wait 2");
 		Assert.Equal(0, PlayerPrefs.GetInt("hints"));
 		Assert.DoesNotContain("Hint", Play.Run("wait 0.5", "screen") + Play.Run("wait 0.5", "screen"));
+		Play.Run("click StandButton", "wait 8");
+		Assert.DoesNotContain("Hint", Play.Run("wait 0.5", "screen") + Play.Run("wait 0.5", "screen"));
+		Play.Run("click PauseButton", "click PauseMenuButton", "wait 1", "click \"New game\"", "wait 1", "click \"3 min\"", "wait 1");
+		Assert.DoesNotContain("Hint", Play.Run("wait 0.5", "screen") + Play.Run("wait 0.5", "screen"));
 		Play.Run("click PauseButton", "click HintsToggle", "click Resume");
 		Assert.Equal(1, PlayerPrefs.GetInt("hints"));
-		Assert.Contains("Hint", Play.Run("wait 0.5", "screen") + Play.Run("wait 0.5", "screen"));
+		Assert.Contains("CoinHint", Play.Run("wait 0.5", "screen") + Play.Run("wait 0.5", "screen"));
 	}
 
 	[Fact]

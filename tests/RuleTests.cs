@@ -53,7 +53,8 @@ public class RuleTests
 		Assert.Equal(HandResult.Blackjack, Result(21, 20));
 		Assert.Equal(HandResult.Won, Result(15, 22));
 		Assert.Equal(HandResult.Lost, Result(16, 18));
-		Assert.Equal(HandResult.NotPresent, Result(16, 17));
+		Assert.Equal(HandResult.Lost, Result(16, 17));
+		Assert.Equal(HandResult.NotPresent, Result(9, 11));
 		Assert.Equal(HandResult.Won, Result(19, 17));
 	}
 
@@ -103,11 +104,13 @@ public class RuleTests
 		Assert.Equal(52, deck.deck.Count);
 		Assert.Equal(4, deck.deck.FindAll(c => c.cardValue == Card.CardValue.Ace).Count);
 		deck.deck = new System.Collections.Generic.List<Card>();
-		foreach (int v in new[] { 5, 1, 9, 7, 3 })
+		foreach (int v in new[] { 5, 1, 9, 7, 3, 1, 2 })
 			deck.deck.Add(new Card { cardValue = (Card.CardValue)v });
 		Assert.Equal(Card.CardValue.Ace, deck.nextWinningCard(10).cardValue);
 		Assert.Equal(Card.CardValue.Nine, deck.nextWinningCard(12).cardValue);
 		Assert.Equal(Card.CardValue.Seven, deck.nextLosingCard(15).cardValue);
+		Assert.Equal(Card.CardValue.Two, deck.nextLosingCard(4).cardValue);
+		Assert.Equal(Card.CardValue.Ace, deck.nextLosingCard(15).cardValue);
 		Assert.False(deck.isLastCard());
 		Assert.Equal(Card.CardValue.Three, deck.nextLosingCard(4).cardValue);
 		Assert.True(deck.isLastCard());
@@ -120,23 +123,26 @@ public class RuleTests
 	[Fact]
 	public void SplitHandsThatBustAreSettled()
 	{
-		foreach (int lost in new[] { 0, 1, 2 })
-		{
-			Play.NewGame();
-			Play.Deal(8, 10, 8, 7, 10, 10);
-			Play.Run("drag \"Card(Clone)#3\" 150 -150", "wait 3");
-			CardDeckController deck = Play.Game.cardDeckController;
-			if (lost != 2)
-				deck.playerCardsController.score = 25;
-			if (lost != 1)
-				deck.splitCardsController.score = 25;
-			Play.Game.gameState = GameState.Splitting;
-			Play.Game.finishedDealingCards();
-			GameState expected = lost == 0 ? GameState.ShowingResult : lost == 1 ? GameState.Gameplay : GameState.ShowingDealersCards;
-			Assert.Equal(expected, Play.Game.gameState);
-			Assert.Equal(lost == 1 ? deck.splitCardsController : deck.playerCardsController, deck.activeCardsController);
-			Assert.Equal(lost == 0 ? 0 : 2, Play.Game.cardsShufflerController.cards.Count);
-		}
+		Play.NewGame();
+		Play.Deal(8, 10, 8, 9, 10, 2, 10, 8, 10);
+		Play.Run("drag \"Card(Clone)#3\" 150 -150", "wait 3", "click Table", "click Table", "wait 3");
+		CardDeckController deck = Play.Game.cardDeckController;
+		Assert.Equal(deck.splitCardsController, deck.activeCardsController);
+		Assert.Equal(3, Play.Game.cardsShufflerController.cards.Count);
+		Transform splitCard = ((GameObject)deck.splitCardsController.cards[0]).transform;
+		float y = splitCard.position.y;
+		Play.Run("click Table", "click Table", "wait 3");
+		Assert.Equal(y, splitCard.position.y);
+		Assert.Equal(GameState.Gameplay, Play.Game.gameState);
+		Play.Run("click Table", "click Table", "wait 2");
+		Assert.Equal("You lose!", Play.Get<tk2dTextMesh>("ResultFront").text);
+		Assert.Equal(490, Play.Balance);
+
+		Play.NewGame();
+		Play.Deal(9, 10, 9, 8, 10, 10, 10);
+		Play.Run("drag \"Card(Clone)#3\" 150 -150", "wait 3", "click StandButton", "click Table", "click Table", "wait 4");
+		Assert.Equal("Win and lose!", Play.Get<tk2dTextMesh>("ResultFront").text);
+		Assert.Equal(500, Play.Balance);
 	}
 
 	[Fact]
