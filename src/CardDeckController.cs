@@ -249,13 +249,10 @@ public class CardDeckController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The player hand's cards are discarded, its busted score kept for the final count, and the
-	/// split hand moves up and becomes active.
+	/// The player hand is discarded, and the split hand moves up and becomes active.
 	/// </summary>
 	public void topHandLost() {
-		int score = playerCardsController.score;
 		cardsShufflerController.collectCards(playerCardsController);
-		playerCardsController.score = score;
 		splitCardsController.moveCardsAndCounterUp();
 		splitCardsController.undimmCards();
 		
@@ -265,12 +262,10 @@ public class CardDeckController : MonoBehaviour {
 	}
 	
 	public void bottomHandLost() {
-		// If the player hand still has cards, only the split hand's cards are discarded, its
-		// busted score kept for the final count; otherwise the round finishes.
+		// If the player hand still has cards, only the split hand is discarded; otherwise the
+		// round finishes.
 		if(playerCardsController.cards.Count > 0) {
-			int score = splitCardsController.score;
 			cardsShufflerController.collectCards(splitCardsController);
-			splitCardsController.score = score;
 			playerCardsController.undimmCards();
 			splitCardsController.hideCounter();
 		}

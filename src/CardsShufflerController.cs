@@ -33,7 +33,8 @@ public class CardsShufflerController : MonoBehaviour {
 	
 	/// <summary>
 	/// Cards accumulate across calls, and every held card, including earlier ones, is tweened to
-	/// the pile again.
+	/// the pile again. The hand keeps its score, so a hand that busted during a split still counts
+	/// as lost in the final count.
 	/// </summary>
 	public void collectCards(CardsController cardsController) {
 		foreach(GameObject card in cardsController.cards) {
@@ -41,8 +42,6 @@ public class CardsShufflerController : MonoBehaviour {
 		}
 		
 		cardsController.cards.Clear ();
-		// A zero score makes resultForHand treat this hand as not present.
-		cardsController.score = 0;
 		
 		foreach(GameObject card in cards) {
 			iTween.MoveTo(card, iTween.Hash("position", referenceCard.transform.position,
@@ -58,6 +57,11 @@ public class CardsShufflerController : MonoBehaviour {
 		collectCards(cardDeckController.playerCardsController);
 		collectCards(cardDeckController.dealerCardsController);
 		collectCards(cardDeckController.splitCardsController);
+		
+		// A zero score makes resultForHand treat a hand as not present in the next round.
+		cardDeckController.playerCardsController.score = 0;
+		cardDeckController.dealerCardsController.score = 0;
+		cardDeckController.splitCardsController.score = 0;
 		
 		cardDeckController.playerCardsController.hideCounter();
 		cardDeckController.dealerCardsController.hideCounter();
