@@ -123,7 +123,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 					break;
 				case HandResult.Blackjack:
 					message = LanguageController.TranslateString("Blackjack and Lost!");
-					money = (int) (moneyInCenter * 0.625f);
+					money = (int) (moneyInCenter * 0.75f);
 					break;
 				}
 			}
@@ -143,7 +143,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 					break;
 				case HandResult.Blackjack:
 					message = LanguageController.TranslateString("Blackjack and draw!");
-					money = (int) (moneyInCenter * 0.75f);
+					money = (int) (moneyInCenter * 1f);
 					break;
 				}
 			}
@@ -156,11 +156,11 @@ public class CardDeckControllerHelper : MonoBehaviour {
 					break;
 				case HandResult.Lost:
 					message = LanguageController.TranslateString("Blackjack and lost!");
-					money = (int) (moneyInCenter * 0.625f);
+					money = (int) (moneyInCenter * 0.75f);
 					break;
 				case HandResult.Draw:
 					message = LanguageController.TranslateString("Blackjack and Draw!");
-					money = (int) (moneyInCenter * 0.75f);
+					money = (int) (moneyInCenter * 1f);
 					break;
 				case HandResult.Blackjack:
 					message = LanguageController.TranslateString("Double Blackjack!");

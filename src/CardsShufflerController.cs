@@ -90,10 +90,10 @@ public class CardsShufflerController : MonoBehaviour {
 		foreach(GameObject card in cards) {
 			iTween.Stop(card);
 			// Cards fly back 0.2 s apart; each card is destroyed when its rotation ends.
-			iTween.MoveTo(card, iTween.Hash("delay", (i++)*0.2,
+			iTween.MoveTo(card, iTween.Hash("delay", i*0.2,
 			                                "position", cardDeckController.topCardPosition(),
 			                                "duration", 1));
-			iTween.RotateTo(card, iTween.Hash("delay", i*0.2,
+			iTween.RotateTo(card, iTween.Hash("delay", (i++)*0.2,
 			                                  "rotation", cardDeckController.topCard.transform.rotation.eulerAngles,
 			                                  "duration", 1,
 			                                  "oncomplete", "destroyObject",

@@ -71,7 +71,7 @@ public class MenuController : MonoBehaviour {
 		for (int i = 0; i < buttonsArrayList.Count; i++) {
 			float index = buttonsArrayList.Count - i - 1;
 			GameObject currentButton = (GameObject)buttonsArrayList[i];
-			iTween.MoveBy(currentButton,  iTween.Hash("y", offset*(index+1), "easeType", "easeInOutExpo", "time", time, "0", delay*(i+1)));
+			iTween.MoveBy(currentButton,  iTween.Hash("y", offset*(index+1), "easeType", "easeInOutExpo", "time", time, "delay", delay*(i+1)));
 		}
 		
 		int numberOfObjects = buttonsArrayList.Count-1;

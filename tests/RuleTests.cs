@@ -71,7 +71,10 @@ public class RuleTests
 		Assert.Equal(new ArrayList { "Win and lose!", 50, CoinsDirection.Both }, CardDeckControllerHelper.countAll(Hand(10, 9), Hand(10, 7), dealer, 100));
 		Assert.Equal(new ArrayList { "Win and draw!", 75, CoinsDirection.Both }, CardDeckControllerHelper.countAll(Hand(10, 8), Hand(10, 9), dealer, 100));
 		Assert.Equal(new ArrayList { "You lose!", 0, CoinsDirection.Dealer }, CardDeckControllerHelper.countAll(Hand(10, 7), Hand(10, 6), dealer, 100));
-		Assert.Equal(new ArrayList { "Blackjack and Lost!", 62, CoinsDirection.Both }, CardDeckControllerHelper.countAll(Hand(1, 10), Hand(10, 5), dealer, 100));
+		Assert.Equal(new ArrayList { "Blackjack and Lost!", 75, CoinsDirection.Both }, CardDeckControllerHelper.countAll(Hand(1, 10), Hand(10, 5), dealer, 100));
+		Assert.Equal(new ArrayList { "Blackjack and draw!", 100, CoinsDirection.Both }, CardDeckControllerHelper.countAll(Hand(1, 10), Hand(10, 8), dealer, 100));
+		Assert.Equal(new ArrayList { "Blackjack and lost!", 75, CoinsDirection.Both }, CardDeckControllerHelper.countAll(Hand(10, 5), Hand(1, 10), dealer, 100));
+		Assert.Equal(new ArrayList { "Blackjack and Draw!", 100, CoinsDirection.Both }, CardDeckControllerHelper.countAll(Hand(10, 8), Hand(1, 10), dealer, 100));
 		Assert.Equal(new ArrayList { "Double Blackjack!", 150, CoinsDirection.Player }, CardDeckControllerHelper.countAll(Hand(1, 10), Hand(1, 10), dealer, 100));
 	}
 
