@@ -143,7 +143,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 					break;
 				case HandResult.Blackjack:
 					message = LanguageController.TranslateString("Blackjack and draw!");
-					money = (int) (moneyInCenter * 1f);
+					money = moneyInCenter;
 					break;
 				}
 			}
@@ -160,7 +160,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 					break;
 				case HandResult.Draw:
 					message = LanguageController.TranslateString("Blackjack and Draw!");
-					money = (int) (moneyInCenter * 1f);
+					money = moneyInCenter;
 					break;
 				case HandResult.Blackjack:
 					message = LanguageController.TranslateString("Double Blackjack!");
