@@ -53,20 +53,20 @@ public class CoinCounterController : MonoBehaviour
 	/// </summary>
 	public void repositionCounter(bool animate)
 	{
-		ArrayList ff = coinController.droppedCoins;
-		float zzz = 0, zzzz = 0;
+		ArrayList coins = coinController.droppedCoins;
+		float centerX = 0, centerY = 0;
 		int iterations = 0;
-		foreach(GameObject o in ff)
+		foreach(GameObject o in coins)
 		{
-			zzz += o.transform.position.x;		
-			zzzz += o.transform.position.y;
+			centerX += o.transform.position.x;		
+			centerY += o.transform.position.y;
 			iterations++;
 		}
 		
-		zzz /= iterations;
-		zzzz /= iterations;
+		centerX /= iterations;
+		centerY /= iterations;
 		
-		iTween.MoveTo(counterAnchor, new Vector3(zzz, zzzz, counterAnchor.transform.position.z), animate ? 1 : 0);
+		iTween.MoveTo(counterAnchor, new Vector3(centerX, centerY, counterAnchor.transform.position.z), animate ? 1 : 0);
 		left.transform.position = new Vector3(left.transform.parent.position.x-65 - countText.renderer.bounds.size.x*.75f, left.transform.position.y, left.transform.position.z);
 		center.transform.localScale = new Vector3(-countText.renderer.bounds.size.x/2, 1, 1);
 	}
