@@ -4,7 +4,7 @@ public class HintsCoinController : HintsParentController
 {
 	public GameObject dropZone;
 	Vector3 hintCoinStartPos;
-	public bool enabled2;
+	public bool hintShown;
 	public bool hintsEnabled = true;
 	
 	public override void Start()
@@ -44,15 +44,15 @@ public class HintsCoinController : HintsParentController
 	
 	public void showHint()
 	{
-		// enabled2 records that the hint should show, so HintsController.enableHints can restart
+		// hintShown records that the hint should show, so HintsController.enableHints can restart
 		// it.
-		enabled2 = true;
+		hintShown = true;
 		move();
 	}
 	
 	public void hideHint()
 	{		
-		enabled2 = false;
+		hintShown = false;
 		StopAnimating();
 		
 	}

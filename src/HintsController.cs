@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class HintsController : MonoBehaviour 
 {	
-	public bool enabled2;
+	public bool routineShown;
 	public HintsCoinController hintsCoinController;	
 	public HintsHitController hintsHitController;
 	public HintsSplitController hintsSplitController;
@@ -53,7 +53,7 @@ public class HintsController : MonoBehaviour
 	
 	public void showHitStandDoubleRoutine()
 	{
-		enabled2 = true;
+		routineShown = true;
 		controllersForRoutine.Clear();
 		// Stand and double are offered only once cards are dealt, not while chips are still being
 		// dropped.
@@ -90,13 +90,13 @@ public class HintsController : MonoBehaviour
 	{
 		currentAnimatedController++;
 		currentAnimatedController %= controllersForRoutine.Count;
-		HintsParentController hh = ((HintsParentController)controllersForRoutine[currentAnimatedController]);
-		hh.animate();
+		HintsParentController hint = (HintsParentController)controllersForRoutine[currentAnimatedController];
+		hint.animate();
 	}
 	
 	public void hideHitStandDoubleRoutine()
 	{
-		enabled2 = false;
+		routineShown = false;
 		StopAnimating();
 	}
 	
@@ -110,9 +110,9 @@ public class HintsController : MonoBehaviour
 	{
 		// Uses the full list so every gesture hint is hidden, not just those in the current
 		// routine. Only the first child sprite's colour is changed.
-		foreach(HintsParentController hh in controllers)
+		foreach(HintsParentController hint in controllers)
 		{
-			GameObject parent = hh.hintGameObject;
+			GameObject parent = hint.hintGameObject;
 			if(parent)
 			{
 				tk2dSprite sprite = parent.GetComponentInChildren<tk2dSprite>();
@@ -126,10 +126,10 @@ public class HintsController : MonoBehaviour
 	{
 		hintsEnabled = hintsCoinController.hintsEnabled = true;
 		// Resumes only what was showing when hints were turned off.
-		if(enabled2)
+		if(routineShown)
 			showHitStandDoubleRoutine();
 		
-		if(hintsCoinController.enabled2)
+		if(hintsCoinController.hintShown)
 			hintsCoinController.showHint();
 	}
 
