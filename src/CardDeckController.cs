@@ -97,7 +97,7 @@ public class CardDeckController : MonoBehaviour {
 	public Vector3 topCardPosition() {
 		// Fraction of the deck already dealt. For example, a deck size of 52 with 39 cards left
 		// gives 0.25, a quarter of the way toward lastCard.
-		float currentPosition = (float)(cardDeck.deckSize - cardDeck.deck.Count)/(float)cardDeck.deckSize;
+		float currentPosition = (float)(cardDeck.deckSize - cardDeck.deck.Count)/cardDeck.deckSize;
 		
 		float newXPosition = Mathf.Lerp(topCardStartingPos.x, lastCard.transform.position.x, currentPosition);
 		float newYPosition = Mathf.Lerp(topCardStartingPos.y, lastCard.transform.position.y, currentPosition);
@@ -214,14 +214,14 @@ public class CardDeckController : MonoBehaviour {
 	}
 	
 	public void showTopCard() {
-		showaTopCard (true);
+		setTopCardShown (true);
 	}
 	
 	public void hideTopCard() {
-		showaTopCard (false);
+		setTopCardShown (false);
 	}
 	
-	public void showaTopCard(bool show){
+	public void setTopCardShown(bool show){
 		cardSide.SetActive(show);
 		cardShadow.SetActive(show);
 	
@@ -236,8 +236,8 @@ public class CardDeckController : MonoBehaviour {
 		// then receives a new card.
 		GameObject transferingCard = (GameObject)playerCardsController.cards[1];
 
-		tk2dUIDragItemOnlyX taskDrag = transferingCard.GetComponent<tk2dUIDragItemOnlyX>();
-		taskDrag.isDraggable = false;
+		tk2dUIDragItemOnlyX dragItem = transferingCard.GetComponent<tk2dUIDragItemOnlyX>();
+		dragItem.isDraggable = false;
 
 		iTween.MoveTo(transferingCard, splitCardsController.referenceCard.transform.position, 1.0f);
 		splitCardsController.cards.Add(transferingCard);
