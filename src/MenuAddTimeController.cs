@@ -65,8 +65,8 @@ public class MenuAddTimeController : MenuController {
 			Color color = tkSprite.color;
 			color.a = buttonsAlpha;
 			tkSprite.color = color;
-			tk2dTextMesh[] meshMeshs = tkButton.upStateGO.GetComponentsInChildren<tk2dTextMesh>();
-			foreach (tk2dTextMesh mesh in meshMeshs){
+			tk2dTextMesh[] textMeshes = tkButton.upStateGO.GetComponentsInChildren<tk2dTextMesh>();
+			foreach (tk2dTextMesh mesh in textMeshes){
 				Color color2 = mesh.color;
 				color2.a = buttonsAlpha;
 				mesh.color = color2;

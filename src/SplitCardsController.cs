@@ -14,12 +14,10 @@ public class SplitCardsController : CardsController {
 	/// starts at -110 so split cards draw in front of player cards.
 	/// </summary>
 	public override Vector3 finalCardPosition(GameObject card) {
-		GameObject lastCard = (GameObject)cards[cards.Count-1];
-		
-		bool isThereAnyCardFromPlayer = gameController.cardDeckController.playerCardsController.cards.Count == 0;
+		bool playerHandEmpty = gameController.cardDeckController.playerCardsController.cards.Count == 0;
 		
 		return new Vector3(referenceCard.transform.position.x + 50 * (cards.Count-1), 
-			referenceCard.transform.position.y + (isThereAnyCardFromPlayer ? 70:0), -110 - cards.Count * 0.01f);
+			referenceCard.transform.position.y + (playerHandEmpty ? 70:0), -110 - cards.Count * 0.01f);
 	}
 	
 	public bool splitEnabled() {

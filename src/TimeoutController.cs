@@ -45,10 +45,9 @@ public class TimeoutController : MonoBehaviour {
 		titleMesh.Commit();
 		
 		string nick = serverRegisterUserController.GetUserName();
-		tk2dTextMesh faceMesh = nickTextField.GetComponent<tk2dUITextInput>().emptyDisplayLabel.GetComponent<tk2dTextMesh>();
-		tk2dTextMesh textMesh = nickTextField.GetComponent<tk2dUITextInput>().inputLabel.GetComponent<tk2dTextMesh>();
-		faceMesh.text = nick;
-		faceMesh.Commit();
+		tk2dTextMesh placeholderMesh = nickTextField.emptyDisplayLabel.GetComponent<tk2dTextMesh>();
+		placeholderMesh.text = nick;
+		placeholderMesh.Commit();
 		
 		// show time of the game
 		int timeInMinutes = 0;
