@@ -49,7 +49,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 		
 		// Default for a draw and for any pair not listed: half the centre. For example, 100 gives
 		// 50.
-		int money = (int) moneyInCenter / 2;
+		int money = moneyInCenter / 2;
 		
 		CoinsDirection coinsDirection = CoinsDirection.Both;
 		
@@ -71,7 +71,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 				break;
 			case HandResult.Draw:
 				message = LanguageController.TranslateString("Draw!");
-				money = (int) moneyInCenter / 2;
+				money = moneyInCenter / 2;
 				break;
 			case HandResult.Blackjack:
 				message = LanguageController.TranslateString("Blackjack!");
@@ -93,7 +93,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 					break;
 				case HandResult.Lost:
 					message = LanguageController.TranslateString("Win and lose!");
-					money = (int) (moneyInCenter / 2);
+					money = moneyInCenter / 2;
 					break;
 				case HandResult.Draw:
 					message = LanguageController.TranslateString("Win and draw!");
@@ -110,7 +110,7 @@ public class CardDeckControllerHelper : MonoBehaviour {
 				switch(firstHandResult){
 				case HandResult.Won:
 					message = LanguageController.TranslateString("Win and lose!");
-					money = (int) (moneyInCenter / 2);
+					money = moneyInCenter / 2;
 					break;
 				case HandResult.Lost:
 					message = LanguageController.TranslateString("You lose!");

@@ -65,16 +65,15 @@ public class GameController : MonoBehaviour
 	{
 		hintsController.hideHitStandDoubleRoutine();
 		gameState = GameState.ShowingResult;
-		// countAll returns the text, the score change and the coin direction. The direction must
-		// be a boxed int for the cast below.
-		ArrayList arr = CardDeckControllerHelper.countAll(playerCardsController, cardDeckController.splitCardsController, dealerCardsController, coinController.coinCounterController.totalAmount);
-		string text = (string)arr[0];
-		int scoreToAdjust = (int)arr[1];
-		CoinsDirection cd = (CoinsDirection)(int)arr[2];
+		// countAll returns the text, the score change and the coin direction.
+		ArrayList statements = CardDeckControllerHelper.countAll(playerCardsController, cardDeckController.splitCardsController, dealerCardsController, coinController.coinCounterController.totalAmount);
+		string text = (string)statements[0];
+		int scoreToAdjust = (int)statements[1];
+		CoinsDirection coinsDirection = (CoinsDirection)statements[2];
 		
 		resultsController.showText(text);
 		
-		switch(cd)
+		switch(coinsDirection)
 		{
 		case CoinsDirection.Both:
 			coinController.giveCoinsToBoth();
