@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System;
 
 /// <summary>
 /// Base menu page: subclasses fill buttonsArrayList in Start and slide the buttons by offset while
